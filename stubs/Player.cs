@@ -49,6 +49,10 @@ public static class Player
 		while (!Application.quitAsked && (command = input.ReadLine()) != null)
 		{
 			command = command.Trim();
+			if (command.Length == 0)
+			{
+				continue;
+			}
 			if (command == "Escape")
 			{
 				Input.escape = true;
