@@ -101,11 +101,11 @@ public class SelectLevelTests
 	[InlineData("WindSelectLevel", "hard", 25000, "WindHardUnlocked")]
 	public void UnlockTakesExactlyThePrice(string scene, string difficulty, int price, string flag)
 	{
-		string output = Game.Play(scene, "TotalBottles=" + (price - 1), difficulty + "LockedStyle");
+		Game.Play(scene, "TotalBottles=" + (price - 1), difficulty + "LockedStyle");
 		Assert.Equal(price - 1, Game.Pref("TotalBottles"));
 		Assert.Equal(-1, Game.Pref(flag));
 
-		output = Game.Play(scene, "TotalBottles=" + price, difficulty + "LockedStyle", difficulty + "Style");
+		string output = Game.Play(scene, "TotalBottles=" + price, difficulty + "LockedStyle", difficulty + "Style");
 		Assert.Equal(0, Game.Pref("TotalBottles"));
 		Assert.Equal(1, Game.Pref(flag));
 		Assert.Contains(Game.Asked(scene.Replace("SelectLevel", char.ToUpper(difficulty[0]) + difficulty.Substring(1))), output);
