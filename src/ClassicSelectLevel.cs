@@ -76,9 +76,9 @@ public class ClassicSelectLevel : MonoBehaviour {
 			PlayerPrefs.SetInt("LevelEndScore",0);
 			PlayerPrefs.SetInt("Target", 50);
 			PlayerPrefs.SetInt("TimeLimit", 60);
-			PlayerPrefs.GetInt("isBomb", 0);
-			PlayerPrefs.GetInt("isShield", 0);
-			PlayerPrefs.GetInt("isBonus", 0);
+			PlayerPrefs.SetInt("isBomb", 0);
+			PlayerPrefs.SetInt("isShield", 0);
+			PlayerPrefs.SetInt("isBonus", 0);
 			
 			// The booster is spent when the stage starts, before it is played. IsScoreBoosted
 			// tells the game scene whether this run is boosted. At 0 remaining the run still
@@ -125,9 +125,9 @@ public class ClassicSelectLevel : MonoBehaviour {
 			PlayerPrefs.SetInt("LevelEndScore",0);
 			PlayerPrefs.SetInt("Target", 50);
 			PlayerPrefs.SetInt("TimeLimit", 60);
-			PlayerPrefs.GetInt("isBomb", 0);
-			PlayerPrefs.GetInt("isShield", 0);
-			PlayerPrefs.GetInt("isBonus", 0);
+			PlayerPrefs.SetInt("isBomb", 0);
+			PlayerPrefs.SetInt("isShield", 0);
+			PlayerPrefs.SetInt("isBonus", 0);
 			
 			if(remainingScoreBooster>0)
 			{
@@ -166,9 +166,9 @@ public class ClassicSelectLevel : MonoBehaviour {
 			PlayerPrefs.SetInt("LevelEndScore",0);
 			PlayerPrefs.SetInt("Target", 50);
 			PlayerPrefs.SetInt("TimeLimit", 60);
-			PlayerPrefs.GetInt("isBomb", 0);
-			PlayerPrefs.GetInt("isShield", 0);
-			PlayerPrefs.GetInt("isBonus", 0);
+			PlayerPrefs.SetInt("isBomb", 0);
+			PlayerPrefs.SetInt("isShield", 0);
+			PlayerPrefs.SetInt("isBonus", 0);
 			
 			if(remainingScoreBooster>0)
 			{

@@ -87,9 +87,9 @@ public class WindSelectLevel : MonoBehaviour
 			PlayerPrefs.SetInt("LevelEndScore", 0);
 			PlayerPrefs.SetInt("Target", 50);
 			PlayerPrefs.SetInt("TimeLimit", 60);
-			PlayerPrefs.GetInt("isBomb", 0);
-			PlayerPrefs.GetInt("isShield", 0);
-			PlayerPrefs.GetInt("isBonus", 0);
+			PlayerPrefs.SetInt("isBomb", 0);
+			PlayerPrefs.SetInt("isShield", 0);
+			PlayerPrefs.SetInt("isBonus", 0);
 			
 			// A booster is used automatically whenever one remains. IsScoreBoosted tells the level
 			// scene whether this run has one.
@@ -134,9 +134,9 @@ public class WindSelectLevel : MonoBehaviour
 				PlayerPrefs.SetInt("LevelEndScore", 0);
 				PlayerPrefs.SetInt("Target", 50);
 				PlayerPrefs.SetInt("TimeLimit", 60);
-				PlayerPrefs.GetInt("isBomb", 0);
-				PlayerPrefs.GetInt("isShield", 0);
-				PlayerPrefs.GetInt("isBonus", 0);
+				PlayerPrefs.SetInt("isBomb", 0);
+				PlayerPrefs.SetInt("isShield", 0);
+				PlayerPrefs.SetInt("isBonus", 0);
 				
 				if(remainingScoreBooster > 0)				{
 					remainingScoreBooster = remainingScoreBooster - 1;
@@ -180,9 +180,9 @@ public class WindSelectLevel : MonoBehaviour
 				PlayerPrefs.SetInt("LevelEndScore", 0);
 				PlayerPrefs.SetInt("Target", 50);
 				PlayerPrefs.SetInt("TimeLimit", 60);
-				PlayerPrefs.GetInt("isBomb", 0);
-				PlayerPrefs.GetInt("isShield", 0);
-				PlayerPrefs.GetInt("isBonus", 0);
+				PlayerPrefs.SetInt("isBomb", 0);
+				PlayerPrefs.SetInt("isShield", 0);
+				PlayerPrefs.SetInt("isBonus", 0);
 				
 				if(remainingScoreBooster > 0)				{
 					remainingScoreBooster = remainingScoreBooster - 1;

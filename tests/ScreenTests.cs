@@ -33,8 +33,9 @@ public class StartupTests
 	[Fact]
 	public void ClassicResetsTheRunAndOpensClassicSelectLevel()
 	{
-		string output = Game.Play("Startup", "TotalBottles=700 Score=90 Level=5 LevelEndScore=80 Target=400", "classicStyle");
+		string output = Game.Play("Startup", "TotalBottles=700 Score=90 Level=5 LevelEndScore=80 Target=400 isBomb=1 isShield=1 isBonus=1", "classicStyle");
 		Assert.Equal(new[] { 0, 1, 0, 50, 60, 700 }, new[] { Game.Pref("Score"), Game.Pref("Level"), Game.Pref("LevelEndScore"), Game.Pref("Target"), Game.Pref("TimeLimit"), Game.Pref("TotalBottles") });
+		Assert.Equal(new[] { 0, 0, 0 }, new[] { Game.Pref("isBomb"), Game.Pref("isShield"), Game.Pref("isBonus") });
 		Assert.Contains("(sound: ButtonSound)", output);
 		Assert.Contains("== ClassicSelectLevel ==", output);
 	}
@@ -54,8 +55,9 @@ public class StartupTests
 	[Fact]
 	public void WindResetsTheRunAndOpensWindSelectLevel()
 	{
-		string output = Game.Play("Startup", "WindUnlocked=1 TotalBottles=30 Score=90 Level=5", "windStyle");
+		string output = Game.Play("Startup", "WindUnlocked=1 TotalBottles=30 Score=90 Level=5 isBomb=1 isShield=1 isBonus=1", "windStyle");
 		Assert.Equal(new[] { 0, 1, 50, 30 }, new[] { Game.Pref("Score"), Game.Pref("Level"), Game.Pref("Target"), Game.Pref("TotalBottles") });
+		Assert.Equal(new[] { 0, 0, 0 }, new[] { Game.Pref("isBomb"), Game.Pref("isShield"), Game.Pref("isBonus") });
 		Assert.Contains("== WindSelectLevel ==", output);
 	}
 
@@ -78,8 +80,9 @@ public class SelectLevelTests
 	[InlineData("WindSelectLevel", "hardStyle", "WindHardUnlocked=1", "WindHard", 2)]
 	public void StageStartResetsTheRunAndSpendsABooster(string scene, string button, string prefs, string stage, int lastSelectLevel)
 	{
-		string output = Game.Play(scene, prefs + " Score=70 Level=3 Target=200", button);
+		string output = Game.Play(scene, prefs + " Score=70 Level=3 Target=200 isBomb=1 isShield=1 isBonus=1", button);
 		Assert.Equal(new[] { 0, 1, 50, 60 }, new[] { Game.Pref("Score"), Game.Pref("Level"), Game.Pref("Target"), Game.Pref("TimeLimit") });
+		Assert.Equal(new[] { 0, 0, 0 }, new[] { Game.Pref("isBomb"), Game.Pref("isShield"), Game.Pref("isBonus") });
 		Assert.Equal(2, Game.Pref("RemainingScoreBooster"));
 		Assert.Equal(1, Game.Pref("IsScoreBoosted"));
 		Assert.Equal(lastSelectLevel, Game.Pref("LastSelectLevel"));
