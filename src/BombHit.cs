@@ -20,7 +20,7 @@ public class BombHit : MonoBehaviour
 	public int bonusLevelInterval;
 	public AudioClip buttonSound;
 	
-	private int thighScore;
+	private int highScore;
 	private int totalBottles;
 	private float buttonHeight;
 	private float buttonWidth;
@@ -31,7 +31,7 @@ public class BombHit : MonoBehaviour
 		totalBottles = PlayerPrefs.GetInt("TotalBottles");
 		lastLevelScore = PlayerPrefs.GetInt("LevelEndScore", 0);
 		score = PlayerPrefs.GetInt("Score", 0);
-		thighScore = PlayerPrefs.GetInt("HighScore", 0);
+		highScore = PlayerPrefs.GetInt("HighScore", 0);
 		
 		// Screen.height / 12 is integer division before the float conversion. A 1280-pixel screen
 		// gives 106, and a button width of about 375.
@@ -65,7 +65,7 @@ public class BombHit : MonoBehaviour
 			// click throws before the scene changes.
 			GetComponent<AudioSource>().PlayOneShot(buttonSound);
 			PlayerPrefs.SetInt("TotalBottles", totalBottles);
-			PlayerPrefs.SetInt("HighScore", thighScore);
+			PlayerPrefs.SetInt("HighScore", highScore);
 			Application.LoadLevel("Store");
 		}	
 		
@@ -73,7 +73,7 @@ public class BombHit : MonoBehaviour
 		{
 			GetComponent<AudioSource>().PlayOneShot(buttonSound);
 			PlayerPrefs.SetInt("TotalBottles", totalBottles);
-			PlayerPrefs.SetInt("HighScore", thighScore);
+			PlayerPrefs.SetInt("HighScore", highScore);
 			Application.LoadLevel("Startup");
 		}
 		GUI.EndGroup();

@@ -25,7 +25,7 @@ public class Levels : MonoBehaviour {
 	private int score;
 	private bool clear;
 	private int totalBottles;
-	private int thighScore;
+	private int highScore;
 	private float buttonHeight;
 	private float buttonWidth;
 	private int target;
@@ -80,8 +80,8 @@ public class Levels : MonoBehaviour {
 		{
 			clear = true;
 			PlayerPrefs.SetInt("LevelEndScore", score);
-			thighScore = PlayerPrefs.GetInt("HighScore");	
-			if(score > thighScore)
+			highScore = PlayerPrefs.GetInt("HighScore");	
+			if(score > highScore)
 			{
 				PlayerPrefs.SetInt("HighScore", score);
 			}
@@ -122,7 +122,7 @@ public class Levels : MonoBehaviour {
 			PlayerPrefs.SetInt("isBonus", 1);
 		}
 		
-		thighScore = PlayerPrefs.GetInt("HighScore");	
+		highScore = PlayerPrefs.GetInt("HighScore");	
 		
 		buttonHeight = Screen.height / 12;
 		buttonWidth = buttonHeight * 3.54f; 	
@@ -201,7 +201,7 @@ public class Levels : MonoBehaviour {
 				PlayerPrefs.SetInt("TotalBottles", totalBottles);
 				
 				Application.LoadLevel("Startup");
-				PlayerPrefs.SetInt("HighScore", thighScore);
+				PlayerPrefs.SetInt("HighScore", highScore);
 			}
 			
 			if(GUI.Button(new Rect (buttonWidth/2, 3 * buttonHeight + 230, buttonWidth , buttonHeight),"", exitStyle))
@@ -213,7 +213,7 @@ public class Levels : MonoBehaviour {
 				PlayerPrefs.SetInt("TotalBottles", totalBottles);
 				PlayerPrefs.SetInt("Level", lloaded);
 				PlayerPrefs.SetInt("LevelEndScore", score);
-				PlayerPrefs.SetInt("HighScore", thighScore);
+				PlayerPrefs.SetInt("HighScore", highScore);
 				PlayerPrefs.SetInt("Target", target);
 				
 				Application.LoadLevel("Startup");
@@ -228,7 +228,7 @@ public class Levels : MonoBehaviour {
 			if(GUI.Button(new Rect (buttonWidth/2 , buttonHeight + 110 , buttonWidth , buttonHeight),"", restartStyle ))
 			{
 				PlayerPrefs.SetInt("TotalBottles", totalBottles);
-				PlayerPrefs.SetInt("HighScore", thighScore);
+				PlayerPrefs.SetInt("HighScore", highScore);
 				
 				Application.LoadLevel("Startup");
 			}

@@ -26,7 +26,7 @@ public class Startup : MonoBehaviour {
 	private int level;
 	private int target;
 	private int levelEndScore;
-	private int thighScore;
+	private int highScore;
 	private float buttonHeight;
 	private float buttonWidth;
 	private int totalBottles;
@@ -34,7 +34,7 @@ public class Startup : MonoBehaviour {
 	void Start()
 	{
 		totalBottles = PlayerPrefs.GetInt("TotalBottles");
-		thighScore = PlayerPrefs.GetInt("HighScore");	
+		highScore = PlayerPrefs.GetInt("HighScore");	
 		buttonHeight = Screen.height / 12;
 		buttonWidth = buttonHeight * 3.54f; 	
 		level = PlayerPrefs.GetInt("Level", 1);
@@ -113,7 +113,7 @@ public class Startup : MonoBehaviour {
 			// the menu opened.
 			PlayerPrefs.SetInt("Level", level);
 			PlayerPrefs.SetInt("LevelEndScore", levelEndScore);
-			PlayerPrefs.SetInt("HighScore", thighScore);
+			PlayerPrefs.SetInt("HighScore", highScore);
 			PlayerPrefs.SetInt("Target", target);
 			PlayerPrefs.SetInt("TotalBottles", totalBottles);
 			// Application.Quit has no effect in the editor.
