@@ -206,12 +206,10 @@ public class Levels : MonoBehaviour {
 			
 			if(GUI.Button(new Rect (buttonWidth/2, 3 * buttonHeight + 230, buttonWidth , buttonHeight),"", exitStyle))
 			{
-				// This reads the stored level of the stage just played, not the advanced local
-				// value.
-				int lloaded = PlayerPrefs.GetInt("Level", 1);
-			
 				PlayerPrefs.SetInt("TotalBottles", totalBottles);
-				PlayerPrefs.SetInt("Level", lloaded);
+				// This writes back the stored level of the stage just played, not the advanced
+				// local value.
+				PlayerPrefs.SetInt("Level", PlayerPrefs.GetInt("Level", 1));
 				PlayerPrefs.SetInt("LevelEndScore", score);
 				PlayerPrefs.SetInt("HighScore", highScore);
 				PlayerPrefs.SetInt("Target", target);
