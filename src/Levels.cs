@@ -74,9 +74,9 @@ public class Levels : MonoBehaviour {
 			bombLevel = 2;
 		}
 		
-		// The score must be strictly above the target. Every level divisible by 4 counts as
-		// cleared whatever the score.
-		if(score > target || (level % 4) == 0 )	// target achieved
+		// The score must be strictly above the target. Every bonus level (a multiple of
+		// bonusLevelInterval, 4) counts as cleared whatever the score.
+		if(score > target || (level % bonusLevelInterval) == 0 )	// target achieved
 		{
 			clear = true;
 			PlayerPrefs.SetInt("LevelEndScore", score);
